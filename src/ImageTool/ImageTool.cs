@@ -17,7 +17,7 @@ namespace ImageTool
             {
                 // Each row starts at Scan0 plus row times Stride, because Stride can be wider than
                 // the width times 4.
-                byte* pixel = (byte*)(void*)TemData.Scan0 + TemX * TemData.Stride;
+                byte* pixel = (byte*)TemData.Scan0 + TemX * TemData.Stride;
                 for (TemY = 0; TemY < tW; TemY++)
                 {
                     tR = *(pixel + 0);
