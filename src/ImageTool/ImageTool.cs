@@ -13,12 +13,12 @@ namespace ImageTool
             BitmapData TemData = Bmp.LockBits(new Rectangle(0, 0, Bmp.Width, Bmp.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);//提交到内存
             int tW = Bmp.Width, tH = Bmp.Height, TemX, TemY, tA, tR, tG, tB, TemA, Tem_R, Tem_G, Tem_B;
             TemA = Opacity; Tem_B = FillColor.B; Tem_G = FillColor.G; Tem_R = FillColor.R;
-            for (TemX = 0; TemX < tH; TemX++)
+            for (TemY = 0; TemY < tH; TemY++)
             {
                 // Each row starts at Scan0 plus row times Stride, because Stride can be wider than
                 // the width times 4.
-                byte* pixel = (byte*)TemData.Scan0 + TemX * TemData.Stride;
-                for (TemY = 0; TemY < tW; TemY++)
+                byte* pixel = (byte*)TemData.Scan0 + TemY * TemData.Stride;
+                for (TemX = 0; TemX < tW; TemX++)
                 {
                     tR = *(pixel + 0);
                     tG = *(pixel + 1);
